@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class StartAppBackPlugin : MonoBehaviour
+		{
+	// Use this for initialization
+	void Start ()
+	{
+		StartApp.StartAppWrapper.loadAd();
+	}
+			
+			
+	// Update is called once per frame
+	void Update ()
+	{
+		
+		// A false return from onBackPressed means the ad did not use the back key, and only then
+		// does the app quit.
+		if (Input.GetKeyUp (KeyCode.Escape)){
+			if(!StartApp.StartAppWrapper.onBackPressed(gameObject.name))
+		exit();
+			}
+		
+	}
+			
+	void OnGUI() {
+	// Called on every OnGUI pass, which can be several times per frame.
+	StartApp.StartAppWrapper.showSplash();
+	}
+
+    void exit()
+    {
+        Application.Quit();
+    }
+}
