@@ -42,10 +42,20 @@ public class LeaderboardScript_New : MonoBehaviour
 	}
 	public void ConncetButtonPress ()
 	{
+		if (isLeaderBoardLoad) {
+			isLeaderBoardLoad = false;
+			callActivity ("showLeaderBoards");
+		} else
+			callActivity ("connect");
 	}
 	
 	void Update ()
 	{
+		if (onloadReturned) {
+			onloadReturned = false;
+			savecloudData (loadedstring);
+			ReadGameDataLocally_afterLoading ();
+		}
 	}
 
 	//Leaderboard
@@ -63,19 +73,21 @@ public class LeaderboardScript_New : MonoBehaviour
 
 	public void showAchievementsUI()
 	{
+		callActivity ("showAchievements");
 	}
 
 
 	private void submit_score(int get_score){
-
+		callActivity ("submitScore", get_score);
 	}
 
 
 	private void unlock_achiv_non(string reportAchievementID){
-
+		callActivity ("unlockAchievement", reportAchievementID);
 	}
 
 	private void unlock_achiv_inc(string INC_ACHIEVEMENT_ID,int val){
+		callActivity ("incrementAchievement", INC_ACHIEVEMENT_ID, val);
 	}
 
 	public void reportAchievement(string reportAchievementID)
@@ -105,6 +117,7 @@ public class LeaderboardScript_New : MonoBehaviour
 	{
 		getStringFile ();
 		yield return new WaitForSeconds (1f);
+		callActivity ("saveGameState", "GameRequestNew", stringFile);
 	}
 	
 	
@@ -152,10 +165,10 @@ public class LeaderboardScript_New : MonoBehaviour
 			}
 		}
 	
-	// Stars reuse the level buffer. A missing star key is seeded with the level array, so level 1
-	// starts at 1 star instead of 0.
+	// Stars reuse the level buffer. A missing star key is seeded with the star array, so level 1
+	// starts at 0 stars, as in chkPreFabStatus.
 	if(!PlayerPrefs.HasKey("Level_star_arraySaladBar"))
-		PlayerPrefsX.SetIntArray("Level_star_arraySaladBar",Level_no_arrayTemp_saladBar);
+		PlayerPrefsX.SetIntArray("Level_star_arraySaladBar",Level_star_arrayTemp_saladBar);
 	Level_no_arrayTemp_saladBar = PlayerPrefsX.GetIntArray("Level_star_arraySaladBar");
 	
 	
@@ -740,8 +753,8 @@ public class LeaderboardScript_New : MonoBehaviour
 	}
 		
 		/// <summary>
-		/// Only stores the payload and raises a flag. The merge runs later, from wherever
-		/// onloadReturned is polled.
+		/// Only stores the payload and raises a flag. The merge runs later, when the next Update
+		/// polls onloadReturned.
 		/// </summary>
 		public void onLoadGame(string data) {
 			loadedstring = data;
@@ -754,11 +767,19 @@ public class LeaderboardScript_New : MonoBehaviour
 		void onGoogleConnected (string data)
 		{
 			if (Convert.ToInt32 (PlayerPrefs.GetString ("CheckFileUpdateRequest")) == 0) {
+				callActivity ("loadGameState", "GameRequestNew");
+			}
+		}
+
+		/// <summary>
+		/// Calls a method of the game's Android activity, which reaches Google Play.
+		/// </summary>
+		void callActivity (string method, params object[] args)
+		{
 			using (AndroidJavaClass activityClass = new AndroidJavaClass("com.games.apps.main.MainPanelActivity")) {
 				using (AndroidJavaObject activityContext = activityClass.GetStatic<AndroidJavaObject>("ctx")) {
-					activityContext.Call ("loadGameState", new object[1] {"GameRequestNew"});
+					activityContext.Call (method, args);
 				}
-			}
 			}
 		}
 
