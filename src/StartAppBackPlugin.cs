@@ -22,9 +22,14 @@ public class StartAppBackPlugin : MonoBehaviour
 		
 	}
 			
+	bool isSplashShown;
+
 	void OnGUI() {
-	// Called on every OnGUI pass, which can be several times per frame.
-	StartApp.StartAppWrapper.showSplash();
+	// Called on every OnGUI pass, which can be several times per frame: the splash is shown on the first only.
+	if (!isSplashShown) {
+		isSplashShown = true;
+		StartApp.StartAppWrapper.showSplash();
+	}
 	}
 
     void exit()

@@ -157,6 +157,7 @@ public class JobTests : IDisposable
 	public void AdIsLoadedAndTheSplashShown ()
 	{
 		Host.Frame ("");
+		Host.Frame ("");
 		Assert.Equal (new[] { "StartApp loadAd", "StartApp showSplash" }, StandIn.Reports);
 		Assert.False (Application.quitRequested);
 	}
