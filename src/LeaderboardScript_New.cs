@@ -106,9 +106,9 @@ public class LeaderboardScript_New : MonoBehaviour
 
 	/********* For Saving Game data ****************/
 	
-	IEnumerator MakeScreenshotAndSaveGameData_1 ()
+	IEnumerator ReadGameRequest ()
 	{
-		getStringFile_1 ();
+		getRequestFile ();
 		
 		yield return new WaitForSeconds (1f);
 	}
@@ -132,7 +132,7 @@ public class LeaderboardScript_New : MonoBehaviour
 		sw.Write (PlayerPrefs.GetString ("CheckFileUpdateRequest"));
 		sw.Flush ();
 		sw.Close ();
-		StartCoroutine (MakeScreenshotAndSaveGameData_1 ());
+		StartCoroutine (ReadGameRequest ());
 	}
 	
 	
@@ -261,7 +261,7 @@ public class LeaderboardScript_New : MonoBehaviour
 		stringFile = File.ReadAllText (filePath + fileNameLocal + fileExt);
 	}
 	
-	void getStringFile_1 ()
+	void getRequestFile ()
 	{
 		string stringFile1 = File.ReadAllText (filePath + "SaveGameRequest" + fileExt);
 		// Throws if the file is empty or not an integer.
@@ -278,10 +278,10 @@ public class LeaderboardScript_New : MonoBehaviour
 	public void ReadGameDataLocally_afterLoading() {
 		StreamReader sr = new StreamReader (filePath + fileNameLocal + fileExt);
 		string line = string.Empty;
-		string[] L1 = null;
-		int count_temp = 0;
-		int count_temp1 = 0;
-		string[] L2 = null;
+		string[] arrayValues = null;
+		int fileUnlockedCount = 0;
+		int localUnlockedCount = 0;
+		string[] prefabValues = null;
 		if(loadedstring.Contains("#LevelSaladStatus#"))
 		{
 		
@@ -294,28 +294,28 @@ public class LeaderboardScript_New : MonoBehaviour
 		// Only the last line before #end# is kept. savegameLocally writes exactly one data line
 		// per section.
 		while ((line = sr.ReadLine ()) != "#end#") {
-			L1 = line.Split (new char[] { ',' });
+			arrayValues = line.Split (new char[] { ',' });
 		} 
 	
 	Level_no_arrayTemp_saladBar=PlayerPrefsX.GetIntArray("Level_no_arraySaladBar");
-	// L1 needs 60 entries. A trailing comma on the written line gives 61 split entries, so index
+	// arrayValues needs 60 entries. A trailing comma on the written line gives 61 split entries, so index
 	// 59 is the last value.
 	for ( int j = 0; j < 60; j++){
-		if(L1[j]=="1"){
-			count_temp++;
+		if(arrayValues[j]=="1"){
+			fileUnlockedCount++;
 		}
 		if(Level_no_arrayTemp_saladBar[j]==1)
 		{
-			count_temp1++;
+			localUnlockedCount++;
 		}
 	}
-		if(count_temp>=count_temp1)
+		if(fileUnlockedCount>=localUnlockedCount)
 		{	
 			for ( int j = 0; j < 60; j++){
 	
 				// Taking the whole file array also lowers any level that is 1 locally but 0 in the
 				// file. The count comparison is the only guard against this.
-				Level_no_arrayTemp_saladBar[j]=Convert.ToInt32(L1[j]);
+				Level_no_arrayTemp_saladBar[j]=Convert.ToInt32(arrayValues[j]);
 				PlayerPrefsX.SetIntArray("Level_no_arraySaladBar", Level_no_arrayTemp_saladBar);
 			}
 	
@@ -326,10 +326,10 @@ public class LeaderboardScript_New : MonoBehaviour
 		} 
 		
 		while ((line = sr.ReadLine ()) != "#end#") {
-			L1 = line.Split (new char[] { ',' });
+			arrayValues = line.Split (new char[] { ',' });
 		} 
 		for ( int j = 0; j < 60; j++){
-			Level_star_arrayTemp_saladBar[j]=Convert.ToInt32(L1[j]);
+			Level_star_arrayTemp_saladBar[j]=Convert.ToInt32(arrayValues[j]);
 			PlayerPrefsX.SetIntArray("Level_star_arraySaladBar", Level_star_arrayTemp_saladBar);
 		}
 		} 
@@ -341,174 +341,174 @@ public class LeaderboardScript_New : MonoBehaviour
 		} 
 		
 		while ((line = sr.ReadLine ()) != "#end#") {
-			L2 = line.Split (new char[] { ',' });
+			prefabValues = line.Split (new char[] { ',' });
 		} 
 		
 		// The tutorial flag is copied only when the file says false. A finished tutorial is never
 		// turned back on.
-		if(!Convert.ToBoolean(L2[0]))
+		if(!Convert.ToBoolean(prefabValues[0]))
 		{
 			
-			PlayerPrefsX.SetBool("isTutorialActive", Convert.ToBoolean(L2[0]));
+			PlayerPrefsX.SetBool("isTutorialActive", Convert.ToBoolean(prefabValues[0]));
 		}
 	
 	// Purchase flags are only ever set to true, so a bought item cannot be lost in a merge.
-	if(Convert.ToBoolean(L2[1]))
+	if(Convert.ToBoolean(prefabValues[1]))
 		{
 			
-			PlayerPrefsX.SetBool("isCandy1_Bought_saladBar", Convert.ToBoolean(L2[1]));
+			PlayerPrefsX.SetBool("isCandy1_Bought_saladBar", Convert.ToBoolean(prefabValues[1]));
 		}
-		if(Convert.ToBoolean(L2[2]))
+		if(Convert.ToBoolean(prefabValues[2]))
 		{
 			
-			PlayerPrefsX.SetBool("isCandy2_Bought_saladBar", Convert.ToBoolean(L2[2]));
+			PlayerPrefsX.SetBool("isCandy2_Bought_saladBar", Convert.ToBoolean(prefabValues[2]));
 		}
-		if(Convert.ToBoolean(L2[3]))
+		if(Convert.ToBoolean(prefabValues[3]))
 		{
 			
-			PlayerPrefsX.SetBool("isCandy3_Bought_saladBar", Convert.ToBoolean(L2[3]));
+			PlayerPrefsX.SetBool("isCandy3_Bought_saladBar", Convert.ToBoolean(prefabValues[3]));
 		}
-		if(Convert.ToBoolean(L2[4]))
+		if(Convert.ToBoolean(prefabValues[4]))
 		{
 			
-			PlayerPrefsX.SetBool("isSalad_Bought_saladBar", Convert.ToBoolean(L2[4]));
+			PlayerPrefsX.SetBool("isSalad_Bought_saladBar", Convert.ToBoolean(prefabValues[4]));
 		}
- if(Convert.ToBoolean(L2[5]))
+ if(Convert.ToBoolean(prefabValues[5]))
 		{
 			
-			PlayerPrefsX.SetBool("isNodle_Bought_saladBar", Convert.ToBoolean(L2[5]));
+			PlayerPrefsX.SetBool("isNodle_Bought_saladBar", Convert.ToBoolean(prefabValues[5]));
 		}
-		if(Convert.ToBoolean(L2[6]))
+		if(Convert.ToBoolean(prefabValues[6]))
 		{
 			
-			PlayerPrefsX.SetBool("isNacho_Bought_saladBar", Convert.ToBoolean(L2[6]));
+			PlayerPrefsX.SetBool("isNacho_Bought_saladBar", Convert.ToBoolean(prefabValues[6]));
 		}
 	
 	
 		// Counts, upgrade levels and cash keep the larger of the file and local values. Spending
 		// since the last save is therefore undone if the file value is higher.
-		if(Convert.ToInt32(L2[7])>PlayerPrefs.GetInt("plateCount_saladBar"))
+		if(Convert.ToInt32(prefabValues[7])>PlayerPrefs.GetInt("plateCount_saladBar"))
 		{
 			
-			PlayerPrefs.SetInt("plateCount_saladBar", Convert.ToInt32(L2[7]));
+			PlayerPrefs.SetInt("plateCount_saladBar", Convert.ToInt32(prefabValues[7]));
 		}
 		
 		
-		if(Convert.ToInt32(L2[8])>PlayerPrefs.GetInt("teaCount_saladBar"))
+		if(Convert.ToInt32(prefabValues[8])>PlayerPrefs.GetInt("teaCount_saladBar"))
 		{
 			
-			PlayerPrefs.SetInt("teaCount_saladBar", Convert.ToInt32(L2[8]));
+			PlayerPrefs.SetInt("teaCount_saladBar", Convert.ToInt32(prefabValues[8]));
 		}
-		if(Convert.ToInt32(L2[9])>PlayerPrefs.GetInt("hotTeaCount_saladBar"))
+		if(Convert.ToInt32(prefabValues[9])>PlayerPrefs.GetInt("hotTeaCount_saladBar"))
 		{
 			
-			PlayerPrefs.SetInt("hotTeaCount_saladBar", Convert.ToInt32(L2[9]));
+			PlayerPrefs.SetInt("hotTeaCount_saladBar", Convert.ToInt32(prefabValues[9]));
 		}
-		if(Convert.ToInt32(L2[10])>PlayerPrefs.GetInt("coldrinkCount_saladBar"))
+		if(Convert.ToInt32(prefabValues[10])>PlayerPrefs.GetInt("coldrinkCount_saladBar"))
 		{
 			
-			PlayerPrefs.SetInt("coldrinkCount_saladBar", Convert.ToInt32(L2[10]));
+			PlayerPrefs.SetInt("coldrinkCount_saladBar", Convert.ToInt32(prefabValues[10]));
 		}
-		if(Convert.ToInt32(L2[11])>PlayerPrefs.GetInt("frenchFryCount_saladBar"))
+		if(Convert.ToInt32(prefabValues[11])>PlayerPrefs.GetInt("frenchFryCount_saladBar"))
 		{
 			
-			PlayerPrefs.SetInt("frenchFryCount_saladBar", Convert.ToInt32(L2[11]));
+			PlayerPrefs.SetInt("frenchFryCount_saladBar", Convert.ToInt32(prefabValues[11]));
 		}
-		if(Convert.ToInt32(L2[12])>PlayerPrefs.GetInt("stoveCount_saladBar"))
+		if(Convert.ToInt32(prefabValues[12])>PlayerPrefs.GetInt("stoveCount_saladBar"))
 		{
 			
-			PlayerPrefs.SetInt("stoveCount_saladBar", Convert.ToInt32(L2[12]));
+			PlayerPrefs.SetInt("stoveCount_saladBar", Convert.ToInt32(prefabValues[12]));
 		}
-			if(Convert.ToInt32(L2[13])> PlayerPrefs.GetInt("isCandy1_count_saladBar"))
+			if(Convert.ToInt32(prefabValues[13])> PlayerPrefs.GetInt("isCandy1_count_saladBar"))
 			{
 				
-				PlayerPrefs.SetInt("isCandy1_count_saladBar", Convert.ToInt32(L2[13]));
+				PlayerPrefs.SetInt("isCandy1_count_saladBar", Convert.ToInt32(prefabValues[13]));
 			}
-			if(Convert.ToInt32(L2[14])>PlayerPrefs.GetInt("isCandy2_count_saladBar"))
+			if(Convert.ToInt32(prefabValues[14])>PlayerPrefs.GetInt("isCandy2_count_saladBar"))
 			{
 				
-				PlayerPrefs.SetInt("isCandy2_count_saladBar", Convert.ToInt32(L2[14]));
+				PlayerPrefs.SetInt("isCandy2_count_saladBar", Convert.ToInt32(prefabValues[14]));
 			}
-			if(Convert.ToInt32(L2[15])>PlayerPrefs.GetInt("isCandy3_count_saladBar"))
+			if(Convert.ToInt32(prefabValues[15])>PlayerPrefs.GetInt("isCandy3_count_saladBar"))
 			{
 				
-				PlayerPrefs.SetInt("isCandy3_count_saladBar", Convert.ToInt32(L2[15]));
+				PlayerPrefs.SetInt("isCandy3_count_saladBar", Convert.ToInt32(prefabValues[15]));
 			}
-			if(Convert.ToInt32(L2[16])>PlayerPrefs.GetInt("stoveUpgradeNo_saladBar"))
+			if(Convert.ToInt32(prefabValues[16])>PlayerPrefs.GetInt("stoveUpgradeNo_saladBar"))
 			{
 				
-				PlayerPrefs.SetInt("stoveUpgradeNo_saladBar", Convert.ToInt32(L2[16]));
+				PlayerPrefs.SetInt("stoveUpgradeNo_saladBar", Convert.ToInt32(prefabValues[16]));
 			}
-			if(Convert.ToInt32(L2[17])>PlayerPrefs.GetInt("teaMachineUpgradeNo_saladBar"))
+			if(Convert.ToInt32(prefabValues[17])>PlayerPrefs.GetInt("teaMachineUpgradeNo_saladBar"))
 			{
 				
-				PlayerPrefs.SetInt("teaMachineUpgradeNo_saladBar", Convert.ToInt32(L2[17]));
+				PlayerPrefs.SetInt("teaMachineUpgradeNo_saladBar", Convert.ToInt32(prefabValues[17]));
 			}
-			if(Convert.ToInt32(L2[18])>PlayerPrefs.GetInt("hotTeaMachineUpgradeNo_saladBar"))
+			if(Convert.ToInt32(prefabValues[18])>PlayerPrefs.GetInt("hotTeaMachineUpgradeNo_saladBar"))
 			{
 				
-				PlayerPrefs.SetInt("hotTeaMachineUpgradeNo_saladBar", Convert.ToInt32(L2[18]));
+				PlayerPrefs.SetInt("hotTeaMachineUpgradeNo_saladBar", Convert.ToInt32(prefabValues[18]));
 			}
-			if(Convert.ToInt32(L2[19])>PlayerPrefs.GetInt("fryMachineUpgradeNo_saladBar"))
+			if(Convert.ToInt32(prefabValues[19])>PlayerPrefs.GetInt("fryMachineUpgradeNo_saladBar"))
 			{
 				
-				PlayerPrefs.SetInt("fryMachineUpgradeNo_saladBar", Convert.ToInt32(L2[19]));
+				PlayerPrefs.SetInt("fryMachineUpgradeNo_saladBar", Convert.ToInt32(prefabValues[19]));
 			}
 			
-			if(Convert.ToInt32(L2[20])>PlayerPrefs.GetInt("rotiUpgradeNo_saladBar"))
+			if(Convert.ToInt32(prefabValues[20])>PlayerPrefs.GetInt("rotiUpgradeNo_saladBar"))
 			{
-				PlayerPrefs.SetInt("rotiUpgradeNo_saladBar", Convert.ToInt32(L2[20]));
+				PlayerPrefs.SetInt("rotiUpgradeNo_saladBar", Convert.ToInt32(prefabValues[20]));
 			}
-			if(Convert.ToInt32(L2[21])>PlayerPrefs.GetInt("teaUpgradeNo_saladBar"))
+			if(Convert.ToInt32(prefabValues[21])>PlayerPrefs.GetInt("teaUpgradeNo_saladBar"))
 			{
-				PlayerPrefs.SetInt("teaUpgradeNo_saladBar", Convert.ToInt32(L2[21]));
-			}
-			
-			if(Convert.ToInt32(L2[22])>PlayerPrefs.GetInt("hotTeaUpgradeNo_saladBar"))
-			{
-				PlayerPrefs.SetInt("hotTeaUpgradeNo_saladBar", Convert.ToInt32(L2[22]));
+				PlayerPrefs.SetInt("teaUpgradeNo_saladBar", Convert.ToInt32(prefabValues[21]));
 			}
 			
-			if(Convert.ToInt32(L2[23])>PlayerPrefs.GetInt("fryUpgradeNo_saladBar"))
+			if(Convert.ToInt32(prefabValues[22])>PlayerPrefs.GetInt("hotTeaUpgradeNo_saladBar"))
 			{
-				PlayerPrefs.SetInt("fryUpgradeNo_saladBar", Convert.ToInt32(L2[23]));
+				PlayerPrefs.SetInt("hotTeaUpgradeNo_saladBar", Convert.ToInt32(prefabValues[22]));
+			}
+			
+			if(Convert.ToInt32(prefabValues[23])>PlayerPrefs.GetInt("fryUpgradeNo_saladBar"))
+			{
+				PlayerPrefs.SetInt("fryUpgradeNo_saladBar", Convert.ToInt32(prefabValues[23]));
 				
 			}
-			if(Convert.ToInt32(L2[24])>PlayerPrefs.GetInt("saladUpgradeNo_saladBar"))
+			if(Convert.ToInt32(prefabValues[24])>PlayerPrefs.GetInt("saladUpgradeNo_saladBar"))
 			{
-				PlayerPrefs.SetInt("saladUpgradeNo_saladBar", Convert.ToInt32(L2[24]));
+				PlayerPrefs.SetInt("saladUpgradeNo_saladBar", Convert.ToInt32(prefabValues[24]));
 				
 			}
-			if(Convert.ToInt32(L2[25])>PlayerPrefs.GetInt("nodleUpgradeNo_saladBar"))
+			if(Convert.ToInt32(prefabValues[25])>PlayerPrefs.GetInt("nodleUpgradeNo_saladBar"))
 			{
-				PlayerPrefs.SetInt("nodleUpgradeNo_saladBar", Convert.ToInt32(L2[25]));
+				PlayerPrefs.SetInt("nodleUpgradeNo_saladBar", Convert.ToInt32(prefabValues[25]));
 				
 			}
-			if(Convert.ToInt32(L2[26])>PlayerPrefs.GetInt("nachoUpgradeNo_saladBar"))
+			if(Convert.ToInt32(prefabValues[26])>PlayerPrefs.GetInt("nachoUpgradeNo_saladBar"))
 			{
-				PlayerPrefs.SetInt("nachoUpgradeNo_saladBar", Convert.ToInt32(L2[26]));
+				PlayerPrefs.SetInt("nachoUpgradeNo_saladBar", Convert.ToInt32(prefabValues[26]));
 				
 			}
-			if(Convert.ToInt32(L2[27])>PlayerPrefs.GetInt("candy1UpgradeNo_saladBar"))
+			if(Convert.ToInt32(prefabValues[27])>PlayerPrefs.GetInt("candy1UpgradeNo_saladBar"))
 			{
-				PlayerPrefs.SetInt("candy1UpgradeNo_saladBar", Convert.ToInt32(L2[27]));
+				PlayerPrefs.SetInt("candy1UpgradeNo_saladBar", Convert.ToInt32(prefabValues[27]));
 				
 			}
-			if(Convert.ToInt32(L2[28])>PlayerPrefs.GetInt("candy2UpgradeNo_saladBar"))
+			if(Convert.ToInt32(prefabValues[28])>PlayerPrefs.GetInt("candy2UpgradeNo_saladBar"))
 			{
-				PlayerPrefs.SetInt("candy2UpgradeNo_saladBar", Convert.ToInt32(L2[28]));
+				PlayerPrefs.SetInt("candy2UpgradeNo_saladBar", Convert.ToInt32(prefabValues[28]));
 				
 			}
-			if(Convert.ToInt32(L2[29])>PlayerPrefs.GetInt("candy3UpgradeNo_saladBar"))
+			if(Convert.ToInt32(prefabValues[29])>PlayerPrefs.GetInt("candy3UpgradeNo_saladBar"))
 			{
-				PlayerPrefs.SetInt("candy3UpgradeNo_saladBar", Convert.ToInt32(L2[29]));
+				PlayerPrefs.SetInt("candy3UpgradeNo_saladBar", Convert.ToInt32(prefabValues[29]));
 			}
 		
 			// Index 30 is the last field. The writer emits 31 values (7 bools, 6 counts, 3 candy
 			// counts, 14 upgrades, cash) in this same order.
-			if(Convert.ToInt32(L2[30])>PlayerPrefs.GetInt("Total_Cash"))
+			if(Convert.ToInt32(prefabValues[30])>PlayerPrefs.GetInt("Total_Cash"))
 			{
-				PlayerPrefs.SetInt("Total_Cash", Convert.ToInt32(L2[30]));
+				PlayerPrefs.SetInt("Total_Cash", Convert.ToInt32(prefabValues[30]));
 			}
 		}
 		sr.Close ();
