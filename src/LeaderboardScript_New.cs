@@ -263,9 +263,8 @@ public class LeaderboardScript_New : MonoBehaviour
 	
 	void getRequestFile ()
 	{
-		string stringFile1 = File.ReadAllText (filePath + "SaveGameRequest" + fileExt);
 		// Throws if the file is empty or not an integer.
-		CheckFileUpdateRequest = Convert.ToInt32 (stringFile1);
+		CheckFileUpdateRequest = Convert.ToInt32 (File.ReadAllText (filePath + "SaveGameRequest" + fileExt));
 	}
 	
 	
@@ -515,7 +514,7 @@ public class LeaderboardScript_New : MonoBehaviour
 	
 			// Reloads the current scene so its objects pick up the merged PlayerPrefs, except in
 			// the scene named "engine".
-			if(UnityEngine.Application.loadedLevelName!="engine")
+			if(Application.loadedLevelName!="engine")
 				Application.LoadLevel(Application.loadedLevel);
 	}
 	
